@@ -27,10 +27,8 @@ public class TomatoScript : MonoBehaviour
         // it.
         player = GameObject.Find("CHARACTER").transform;
 
-        Vector3 forward = Vector3.forward;
-
         // VelocityChange ignores mass, so the tomato always starts at 16 units/s forward and 3 up.
-        GetComponent<Rigidbody>().AddForce(forward * 16f + Vector3.up * 3f, ForceMode.VelocityChange);
+        GetComponent<Rigidbody>().AddForce(Vector3.forward * 16f + Vector3.up * 3f, ForceMode.VelocityChange);
         if (launchSound)
         {
             AudioSource.PlayClipAtPoint(launchSound, Camera.main.transform.position);
